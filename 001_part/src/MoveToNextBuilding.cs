@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class MoveToNextBuilding : BuildingEntity {
+
+    public override void ActionsOnArrival()
+    {
+        GetBuildingManager().MoveToNextBuilding();
+    }
+
+    public override bool IgnoreOnceCompleted()
+    {
+        return true;
+    }
+}

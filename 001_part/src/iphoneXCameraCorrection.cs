@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class iphoneXCameraCorrection : MonoBehaviour {
+
+    public Camera mainCamera;
+    public float fieldOfView;
+}
