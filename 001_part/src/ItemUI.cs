@@ -67,7 +67,7 @@ public class ItemUI : UIClass
     {
         for(int i = 0; i < availableItems.research.Length; i++)
         {
-            sortedItems.Add(availableItems.research[i]);
+            sortedItems.Add((ItemEntity)availableItems.research[i]);
         }
 
         sortedItems.Sort(SortByRarity);

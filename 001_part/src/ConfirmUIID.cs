@@ -1,0 +1,8 @@
+public enum ConfirmUIID
+{
+	EnterRevolution,
+	EnterTournament,
+	ExitTournament,
+	IAPPurchase,
+	UpgradeEntity
+}

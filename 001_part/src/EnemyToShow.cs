@@ -1,0 +1,5 @@
+public enum EnemyToShow
+{
+	None,
+	Orc
+}

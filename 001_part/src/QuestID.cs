@@ -1,0 +1,9 @@
+public enum QuestID
+{
+	None = 0,
+	EarnGold,
+	ReachBuilding,
+	MaxBuilding,
+	RaidNumber,
+	LevelUpVillager
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Order follows UIManager.itemPanels.
+/// </summary>
+public enum Rarity
+{
+	Common,
+	Rare,
+	Epic,
+	Legendary
+}

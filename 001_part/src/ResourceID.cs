@@ -1,0 +1,11 @@
+public enum ResourceID
+{
+	None,
+	Gold,
+	Gems,
+	Seasonal,
+	Unrest,
+	Prestige,
+	DoublePrestige,
+	GoldTapper
+}

@@ -1,0 +1,8 @@
+public enum ShowMessage
+{
+	None,
+	Weavers,
+	Recruiters,
+	Combat,
+	Inn
+}

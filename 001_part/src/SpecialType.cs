@@ -1,0 +1,8 @@
+/// <summary>
+/// Order follows UIManager.specialTypeIcons.
+/// </summary>
+public enum SpecialType
+{
+	None,
+	Halloween
+}

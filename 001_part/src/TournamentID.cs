@@ -1,0 +1,6 @@
+public enum TournamentID
+{
+	None = 0,
+	Bronze = 1,
+	Silver = 2
+}

@@ -1,0 +1,13 @@
+public enum TutorialTextID
+{
+	Unrest,
+	Upgrade,
+	Daily,
+	Shop,
+	Entourage,
+	Revolution,
+	Items,
+	Quest,
+	FastTravel,
+	Combat
+}
