@@ -94,21 +94,23 @@ public class BuildingManager : Manager
 	}
 
 	/// <summary>
-	/// Moves along the main line once the active building lets the player pass, skipping buildings
+	/// Moves along the active building's line once it lets the player pass, skipping buildings
 	/// that ask to be ignored.
 	/// </summary>
 	public void MoveToNextBuilding()
 	{
+		BuildingEntity[] line = InSeasonal() ? seasonalBuildings : InTimeWarpOrSeasonal() ? timeWarpBuildings : buildings;
+
 		if (!GetActiveBuilding().OtherBuildingCompletedChecks())
 		{
 			return;
 		}
 
-		for (int i = System.Array.IndexOf(buildings, GetActiveBuilding()) + 1; i < buildings.Length; i++)
+		for (int i = System.Array.IndexOf(line, GetActiveBuilding()) + 1; i < line.Length; i++)
 		{
-			if (!buildings[i].IgnoreOnceCompleted() && !buildings[i].IgnoreBuildingBasedOnBonusRequirement())
+			if (!line[i].IgnoreOnceCompleted() && !line[i].IgnoreBuildingBasedOnBonusRequirement())
 			{
-				MoveToBuilding(buildings[i].GetEntityID(), false, true);
+				MoveToBuilding(line[i].GetEntityID(), false, true);
 				return;
 			}
 		}

@@ -102,8 +102,17 @@ public enum EntityID
 
 	TournamentBronze,
 	TournamentSilver,
-	TournamentGold,
-	TournamentGems,
-	TournamentPrestige,
-	TournamentChest
+	TournamentReward1,
+	TournamentReward2,
+	TournamentReward3,
+	TournamentReward4,
+	TournamentReward5,
+	TournamentReward6,
+	TournamentReward7,
+	TournamentReward8,
+	TournamentReward9,
+	TournamentReward10,
+	SkinStewardPack,
+	ShopGoldTapper,
+	RewardQueen
 }

@@ -24,6 +24,7 @@ public class UIScrollHolder : GameClass
         while(panels.Count < newGameEntities.Count)
         {
             UIPanel newPanel = Instantiate(template);
+            newPanel.name = template.name + panels.Count;
             newPanel.transform.SetParent(holder);
             newPanel.SetPanelNumber(panels.Count);
             newPanel.GetRectTransform().anchoredPosition = new Vector2(panels.Count * newPanel.GetDistanceBetweenPanels(), 0);

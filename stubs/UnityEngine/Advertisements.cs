@@ -17,11 +17,6 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static bool IsReady(string placementId)
-        {
-            return true;
-        }
-
         public static void Show(string placementId, ShowOptions showOptions)
         {
             if (showOptions != null && showOptions.resultCallback != null)

@@ -15,14 +15,6 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public AudioClip()
-        {
-        }
-
-        public AudioClip(string name)
-        {
-            this.name = name;
-        }
     }
 
     public class RuntimeAnimatorController : Object
@@ -55,15 +47,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool mute;
         public int playCount;
 
         public void Play()
-        {
-            playCount++;
-        }
-
-        public void PlayOneShot(AudioClip clip)
         {
             playCount++;
         }

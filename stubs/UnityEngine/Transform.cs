@@ -35,11 +35,6 @@ namespace UnityEngine
             Host.Refresh(gameObject);
         }
 
-        public void SetParent(Transform newParent, bool worldPositionStays)
-        {
-            SetParent(newParent);
-        }
-
         internal void Attach(Transform newParent)
         {
             if (parentTransform != null)

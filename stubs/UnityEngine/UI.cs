@@ -16,15 +16,11 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
     }
 
     public struct ColorBlock
     {
-        public Color normalColor;
-        public Color highlightedColor;
         public Color pressedColor;
-        public Color disabledColor;
     }
 
     public class Button : MonoBehaviour
@@ -57,7 +53,6 @@ namespace UnityEngine.UI
     public class ScrollRect : MonoBehaviour
     {
         public float horizontalNormalizedPosition;
-        public float verticalNormalizedPosition;
     }
 
     public class CanvasScaler : MonoBehaviour
