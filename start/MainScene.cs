@@ -208,7 +208,7 @@ public class MainScene
 
 	Currency NewCurrency(string name, ResourceID resourceID, bool openShopIfNotEnough = false, int shopPage = 0)
 	{
-		Currency currency = Add<Currency>(name, currencyManager.transform);
+		Currency currency = Add<Currency>(name + "Currency", currencyManager.transform);
 		currency.currencyName = name;
 		currency.resourceID = resourceID;
 		currency.icon = new Sprite(name);
@@ -283,7 +283,8 @@ public class MainScene
 	}
 
 	/// <summary>
-	/// A skin carries its character's bonus, so an owned skin counts toward it.
+	/// A skin carries its character's bonus, so an owned skin counts toward it; every character owns
+	/// its first skin, so only those of the starting characters give a bonus.
 	/// </summary>
 	EntourageSkin Skin(Entourage character, string name, EntityID entityID, double bonus, RewardEntity rewardEntity = null, EntityID fromPack = EntityID.None, SpecialType specialType = SpecialType.None)
 	{
@@ -307,11 +308,11 @@ public class MainScene
 		Skin(king, "Pumpkin King", EntityID.SkinKingHalloween, 0.25, null, EntityID.IAPHalloweenPack, SpecialType.Halloween);
 		entourageManager.steward = Character<Entourage>("Steward", EntityID.StewardEntourage, EntityID.SkinSteward, BonusID.BonusMaxUnrest, 10, new Vector2(-2, -3), true);
 		Skin(entourageManager.steward, "Royal Steward", EntityID.SkinStewardPack, 10, null, EntityID.IAPSkinPack);
-		entourageManager.sneak = Character<Entourage>("Sneak", EntityID.SneakEntourage, EntityID.SkinSneak, BonusID.BonusDamage, 0.1, new Vector2(2, -3));
-		entourageManager.prManager = Character<Entourage>("PR Manager", EntityID.PRManagerEntourage, EntityID.SkinPRManager, BonusID.BonusHealth, 0.1, new Vector2(-4, -3));
-		entourageManager.ministerOfInfo = Character<Entourage>("Minister", EntityID.MinisterEntourage, EntityID.SkinMinister, BonusID.BonusGold, 0.1, new Vector2(4, -3));
-		entourageManager.queen = Character<Entourage>("Queen", EntityID.QueenEntourage, EntityID.SkinQueen, BonusID.BonusGold, 0.5, new Vector2(1, -3));
-		entourageManager.enemy = Character<Entourage>("Rival", EntityID.EnemyEntourage, EntityID.SkinEnemy, BonusID.BonusDamage, 0.25, new Vector2(-1, -3));
+		entourageManager.sneak = Character<Entourage>("Sneak", EntityID.SneakEntourage, EntityID.SkinSneak, BonusID.BonusDamage, 0, new Vector2(2, -3));
+		entourageManager.prManager = Character<Entourage>("PR Manager", EntityID.PRManagerEntourage, EntityID.SkinPRManager, BonusID.BonusHealth, 0, new Vector2(-4, -3));
+		entourageManager.ministerOfInfo = Character<Entourage>("Minister", EntityID.MinisterEntourage, EntityID.SkinMinister, BonusID.BonusGold, 0, new Vector2(4, -3));
+		entourageManager.queen = Character<Entourage>("Queen", EntityID.QueenEntourage, EntityID.SkinQueen, BonusID.BonusGold, 0, new Vector2(1, -3));
+		entourageManager.enemy = Character<Entourage>("Rival", EntityID.EnemyEntourage, EntityID.SkinEnemy, BonusID.BonusDamage, 0, new Vector2(-1, -3));
 		entourageManager.allEntourage = new[] { king, entourageManager.steward, entourageManager.sneak, entourageManager.prManager, entourageManager.ministerOfInfo, entourageManager.queen, entourageManager.enemy };
 
 		for (int i = 0; i < entourageManager.allEntourage.Length; i++)
@@ -473,7 +474,7 @@ public class MainScene
 		IAPItem gems = InApp("Pile of Gems", EntityID.IAPGems, "gems_small", true, Reward<RewardEntity>("100 Gems", EntityID.RewardGems, shop, ResourceID.Gems, 100));
 		IAPItem skinPack = InApp("Steward Pack", EntityID.IAPSkinPack, "skin_pack", false, Reward<RewardEntity>("Royal Steward", EntityID.RewardSkinPack, shop, ResourceID.None, 0, FindSkin(entourageManager.steward, EntityID.SkinStewardPack)));
 		IAPItem halloweenPack = InApp("Halloween Pack", EntityID.IAPHalloweenPack, "halloween_pack", false, Reward<RewardEntity>("Pumpkin King", EntityID.RewardHalloweenPack, shop, ResourceID.None, 0, FindSkin(entourageManager.king, EntityID.SkinKingHalloween)));
-		IAPItem goldPack = InApp("Gold Pack", EntityID.IAPGold, "gold_pack", true, Reward<RewardEntity>("Gold", EntityID.RewardGold, shop, ResourceID.Gold, 100000), Reward<RewardEntity>("Golden Manager", EntityID.RewardGoldTapper, shop, ResourceID.GoldTapper, 3600));
+		IAPItem goldPack = InApp("Gold Pack", EntityID.IAPGold, "gold_pack", true, Reward<RewardEntity>("Sack of Gold", EntityID.RewardGold, shop, ResourceID.Gold, 100000), Reward<RewardEntity>("Golden Manager", EntityID.RewardGoldTapper, shop, ResourceID.GoldTapper, 3600));
 		goldPack.overrideDescWithGoldAmount = true;
 
 		iapManager.gemInApps = new[] { gems };
@@ -600,9 +601,11 @@ public class MainScene
 		Btn("OptionsButton", panel, uiManager.ShowOptionsUI);
 		Btn("InfoButton", panel, uiManager.ShowBuildingInfoUI);
 		UnlockableGameButton shopButton = AddButton<UnlockableGameButton>(Obj("ShopButton", panel));
+		Label("ShopButton", shopButton.transform, "ShopButton");
 		shopButton.lockRequirement = shopLock;
 		shopButton.GetComponent<Button>().onClick.AddListener(uiManager.ShowShopUI);
 		TravelButton travelButton = AddButton<TravelButton>(Obj("SeasonButton", panel));
+		Label("SeasonButton", travelButton.transform, "SeasonButton");
 		travelButton.overrideUnpressedState = new Sprite("SeasonOn");
 		travelButton.overridePressedState = new Sprite("SeasonOnPressed");
 		travelButton.GetComponent<Button>().onClick.AddListener(travelButton.PressButton);

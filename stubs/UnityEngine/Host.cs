@@ -10,7 +10,8 @@
  *   another Coroutine), LateUpdate, WaitForEndOfFrame coroutines, the asked scene load, then the Destroys.
  *   Run(seconds) steps frames of FrameTime until that much time has passed or Application.Quit was called.
  * - PressKey(key): Input.GetKeyDown(key) is true during the next frame. Click(name): taps the first active
- *   object of that name: its EventTriggers' PointerDown then PointerUp entries, then its Button's onClick.
+ *   object of that name: its EventTriggers' PointerDown then PointerUp entries, then its Button's onClick;
+ *   an asked scene load and the Destroys happen when the tap is over, as at the end of a frame.
  * - A component added outside a builder gets Awake/OnEnable at once when its object is active; Start comes
  *   before its next Update. SetActive and enabled call OnEnable/OnDisable; deactivating stops coroutines.
  * - Instantiate copies a GameObject tree with its components' public fields; references into the copied tree
