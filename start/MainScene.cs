@@ -162,7 +162,7 @@ public class MainScene
 	/// <summary>
 	/// A panel with its texts and icons; a button on the panel itself calls its PressButton.
 	/// </summary>
-	T Panel<T>(string name, Transform parent, bool button = true) where T : UIPanel
+	T Panel<T>(string name, Transform parent, bool button = true, bool texts = true) where T : UIPanel
 	{
 		GameObject go = Obj(name, parent);
 		if (button)
@@ -172,11 +172,14 @@ public class MainScene
 		T panel = go.AddComponent<T>();
 		panel.rectTransform = (RectTransform)go.transform;
 		panel.distanceBetweenPanels = 250;
-		panel.entityName = Label(name + "Name", go.transform);
-		panel.entityDesc = Label(name + "Desc", go.transform);
-		panel.entityCost = Label(name + "Cost", go.transform);
-		panel.entityIcon = Picture(name + "Icon", go.transform);
-		panel.costIcon = Picture(name + "CostIcon", go.transform);
+		if (texts)
+		{
+			panel.entityName = Label(name + "Name", go.transform);
+			panel.entityDesc = Label(name + "Desc", go.transform);
+			panel.entityCost = Label(name + "Cost", go.transform);
+			panel.entityIcon = Picture(name + "Icon", go.transform);
+			panel.costIcon = Picture(name + "CostIcon", go.transform);
+		}
 		if (button)
 		{
 			go.GetComponent<Button>().onClick.AddListener(panel.PressButton);
@@ -261,7 +264,7 @@ public class MainScene
 		crown.rarity = Rarity.Legendary;
 		researchManager.itemHolder = Holder("ItemHolder", items, false, sword, shield, crown);
 		researchHolders.Add(researchManager.itemHolder);
-		chest = Reward<RewardChest>("Treasure Chest", EntityID.RewardChestItem, items, ResourceID.None, 0, null, ResourceID.Gems, 10);
+		chest = Reward<RewardChest>("Treasure Chest", EntityID.RewardChestItem, items, ResourceID.None, 0, null, ResourceID.Gems, 5);
 	}
 
 	#region characters
@@ -275,6 +278,7 @@ public class MainScene
 		character.entourageOffset = offset;
 		character.unlockAtStart = unlockAtStart;
 		character.holder = Obj(name + "Sprite", character.transform).transform;
+		Label(name, character.holder, "(" + name + ")");
 		character.animator = character.holder.gameObject.AddComponent<Animator>();
 		character.entourageSkins = Holder(name + "Skins", character.transform, false);
 		character.researchHolder = character.entourageSkins;
@@ -371,22 +375,22 @@ public class MainScene
 	void BuildBuildings()
 	{
 		GoldGenBuilding cottage = GoldBuilding("Cottage", EntityID.BuildingCottage, 0, 10, 1, "Peasant", EntityID.VillagerCottage);
-		GoldGenBuilding farm = GoldBuilding("Farm", EntityID.BuildingFarm, 1, 100, 5, "Farmer", EntityID.VillagerFarm);
+		GoldGenBuilding farm = GoldBuilding("Farm", EntityID.BuildingFarm, 1, 50, 5, "Farmer", EntityID.VillagerFarm);
 		farm.cutsceneEntourage = EntityID.StewardEntourage;
 		farm.cutsceneLines = new[] { "The farmers grumble about the harvest, my king.", "Win them over and the grain is ours." };
 		farm.linkedEntityToPurchase = entourageManager.prManager;
-		GoldGenBuilding tavern = GoldBuilding("Tavern", EntityID.BuildingTavern, 2, 500, 20, "Innkeeper", EntityID.VillagerTavern);
+		GoldGenBuilding tavern = GoldBuilding("Tavern", EntityID.BuildingTavern, 2, 200, 20, "Innkeeper", EntityID.VillagerTavern);
 		tavern.linkedEntityToPurchase = entourageManager.enemy;
 		Btn("TavernGamble", tavern.transform, uiManager.ShowGamblePanel);
-		GoldGenBuilding weavers = GoldBuilding("Weavers", EntityID.BuildingWeavers, 3, 2000, 60, "Weaver", EntityID.VillagerWeavers);
+		GoldGenBuilding weavers = GoldBuilding("Weavers", EntityID.BuildingWeavers, 3, 500, 60, "Weaver", EntityID.VillagerWeavers);
 		weavers.linkedEntityToPurchase = entourageManager.tapMaster;
 
-		UnitGenBuilding recruiters = Building<UnitGenBuilding>("Recruiters", EntityID.BuildingRecruiters, 4, 5000, 10, "Trains soldiers.");
-		recruiters.linkedCombatEntity = Entity<CombatEntity>("Soldier", EntityID.UnitSoldier, recruiters.transform, ResourceID.Gold, 1000, 1.2, 50);
+		UnitGenBuilding recruiters = Building<UnitGenBuilding>("Recruiters", EntityID.BuildingRecruiters, 4, 1000, 10, "Trains soldiers.");
+		recruiters.linkedCombatEntity = Entity<CombatEntity>("Soldier", EntityID.UnitSoldier, recruiters.transform, ResourceID.Gold, 100, 1.2, 50);
 		recruiters.linkedCombatEntity.damage = 10;
 		recruiters.linkedEntityToPurchase = entourageManager.sneak;
 
-		NomansBuilding nomans = Building<NomansBuilding>("No Man's Land", EntityID.BuildingNomans, 5, 10000);
+		NomansBuilding nomans = Building<NomansBuilding>("No Man's Land", EntityID.BuildingNomans, 5, 3000);
 		nomans.linkedCombatEncounter = Entity<CombatEncounter>("Orc Warband", EntityID.CombatNomans, nomans.transform);
 		nomans.linkedCombatEncounter.enemyToShow = EnemyToShow.Orc;
 		nomans.linkedCombatEncounter.backupEntourage = EntityID.SneakEntourage;
@@ -394,7 +398,7 @@ public class MainScene
 		nomans.linkedCombatEncounter.building = nomans;
 
 		MoveToNextBuilding crossroads = Building<MoveToNextBuilding>("Crossroads", EntityID.BuildingMoveOn, 6, 0);
-		BuildingEntity wall = Building<BuildingEntity>("Wall", EntityID.BuildingWall, 7, 20000, 10, "Keeps the wasteland out.");
+		BuildingEntity wall = Building<BuildingEntity>("Wall", EntityID.BuildingWall, 7, 2000, 10, "Keeps the wasteland out.");
 		wall.linkedEntityToPurchase = entourageManager.ministerOfInfo;
 
 		WastelandRewards wasteland = Building<WastelandRewards>("Wasteland", EntityID.BuildingWastelandReward, 8, 0);
@@ -405,15 +409,15 @@ public class MainScene
 			Reward<RewardEntity>("Orc Banner", EntityID.WastelandPrestige, wasteland.transform, ResourceID.Prestige, 1)
 		};
 
-		PrisonBuilding prison = Building<PrisonBuilding>("Prison", EntityID.BuildingPrison, 9, 30000, 10, "Prisoners work for the crown.");
-		prison.researchHolder = Holder("PrisonResearch", prison.transform, true, Research<ResearchEntity>("Prison Labor", EntityID.PrisonResearch, prison.transform, BonusID.BonusGold, 0.1, 5, ResourceID.Gold, 10000));
+		PrisonBuilding prison = Building<PrisonBuilding>("Prison", EntityID.BuildingPrison, 9, 3000, 10, "Prisoners work for the crown.");
+		prison.researchHolder = Holder("PrisonResearch", prison.transform, true, Research<ResearchEntity>("Prison Labor", EntityID.PrisonResearch, prison.transform, BonusID.BonusGold, 0.1, 5, ResourceID.Gold, 1000));
 		researchHolders.Add(prison.researchHolder);
 		prison.prisoners = new[] { Lock("Prisoner", prison.transform, wall) };
 
-		PoleEntity pole = Building<PoleEntity>("Propaganda Pole", EntityID.BuildingPole, 10, 50000, 1, "Cuts unrest by half.");
+		PoleEntity pole = Building<PoleEntity>("Propaganda Pole", EntityID.BuildingPole, 10, 5000, 1, "Cuts unrest by half.");
 		pole.linkedEntityToPurchase = Reward<RewardEntity>("Propaganda", EntityID.RewardPoleUnrest, pole.transform, ResourceID.Unrest, 50);
 
-		PerkBuilding perkBuilding = Building<PerkBuilding>("Alien Shrine", EntityID.BuildingPerk, 11, 80000, 2, "Aliens offer their help.");
+		PerkBuilding perkBuilding = Building<PerkBuilding>("Alien Shrine", EntityID.BuildingPerk, 11, 8000, 2, "Aliens offer their help.");
 		Transform perks = perkBuilding.transform;
 		perkBuilding.researchHolder = Holder("Perks", perks, true,
 			Research<ResearchEntity>("Alien Gold", EntityID.Perk1, perks, BonusID.BonusGold, 0.5),
@@ -425,7 +429,7 @@ public class MainScene
 		gameManager.perkManager.perBuilding1 = new[] { perkBuilding };
 
 		RewardBuilding palace = Building<RewardBuilding>("Palace", EntityID.BuildingReward, 12, 0, 1, "The queen awaits.");
-		palace.linkedEntityToPurchase = Reward<RewardEntity>("Royal Wedding", EntityID.RewardQueen, palace.transform, ResourceID.None, 0, entourageManager.queen, ResourceID.Gold, 100000);
+		palace.linkedEntityToPurchase = Reward<RewardEntity>("Royal Wedding", EntityID.RewardQueen, palace.transform, ResourceID.None, 0, entourageManager.queen, ResourceID.Gold, 10000);
 
 		TournamentBuilding arena = Building<TournamentBuilding>("Arena", EntityID.BuildingTournament, 13, 0);
 		TravelBuilding timeMachine = Building<TravelBuilding>("Time Machine", EntityID.BuildingTravel, 14, 0);
@@ -448,7 +452,7 @@ public class MainScene
 
 		gameManager.revolutionEntities = new GameEntity[]
 		{
-			Reward<RewardEntity>("Suppress", EntityID.RevolutionSurpress, gameManager.transform, ResourceID.Unrest, 100, null, ResourceID.Gold, 500),
+			Reward<RewardEntity>("Suppress", EntityID.RevolutionSurpress, gameManager.transform, ResourceID.Unrest, 100, null, ResourceID.Gold, 50),
 			Reward<AdReward>("Bribe the Crowd", EntityID.RevolutionAd1, gameManager.transform, ResourceID.Unrest, 50),
 			Reward<AdReward>("Promise Bread", EntityID.RevolutionAd2, gameManager.transform, ResourceID.Unrest, 25)
 		};
@@ -650,7 +654,7 @@ public class MainScene
 		building.villagerCost = Label("VillagerCost", building.villagerPanel);
 		building.villagerIcon = Picture("VillagerIcon", building.villagerPanel);
 		Btn("VillagerButton", building.villagerPanel, building.PressVillager);
-		building.multiplLevelPanel = Panel<MultiplLevelPanel>("Multiplier", panel);
+		building.multiplLevelPanel = Panel<MultiplLevelPanel>("Multiplier", panel, true, false);
 		building.multiplLevelPanel.levelTimesText = Label("MultiplierTimes", building.multiplLevelPanel.transform);
 		building.linkedEntityHolder = ScrollHolder("LinkedEntities", panel, Panel<BuildingPanel>("Linked", templates));
 		building.nextBuildingButton = Btn("NextButton", panel, building.PressNextBuilding).transform;
@@ -751,8 +755,8 @@ public class MainScene
 		prestige.fleeButton = (RectTransform)Btn("FleeConfirmButton", prestige.mainPanel, gameManager.Flee).transform;
 		prestige.doubleButton = (RectTransform)Btn("DoubleButton", prestige.mainPanel, prestige.PressDoubleButton).transform;
 		prestige.backButton = (RectTransform)BackBtn(prestige.mainPanel).transform;
-		prestige.doubleApplied1 = Panel<UIAnimationPanel>("DoubleApplied1", prestige.mainPanel, false);
-		prestige.doubleApplied2 = Panel<UIAnimationPanel>("DoubleApplied2", prestige.mainPanel, false);
+		prestige.doubleApplied1 = Panel<UIAnimationPanel>("DoubleApplied1", prestige.mainPanel, false, false);
+		prestige.doubleApplied2 = Panel<UIAnimationPanel>("DoubleApplied2", prestige.mainPanel, false, false);
 
 		ChestUI chestUI = uiManager.chestUI = Screen<ChestUI>("ChestScreen", false);
 		chestUI.chestName = Label("ChestName", chestUI.mainPanel);
@@ -804,7 +808,7 @@ public class MainScene
 		quest.questReward = Label("PledgeReward", quest.mainPanel);
 		quest.totalQuestBonus = Label("PledgeTotal", quest.mainPanel);
 		quest.questIcon = Picture("PledgeIcon", quest.mainPanel);
-		quest.animationPanel = Panel<UIAnimationPanel>("PledgeAnimation", quest.mainPanel, false);
+		quest.animationPanel = Panel<UIAnimationPanel>("PledgeAnimation", quest.mainPanel, false, false);
 		quest.button = Btn("ClaimButton", quest.mainPanel, gameManager.questManager.ClaimQuestReward);
 		BackBtn(quest.mainPanel);
 
@@ -850,7 +854,7 @@ public class MainScene
 		Btn("MoreGamesButton", options.moreGamesPanel, options.moreGamesPanel.GetChild(0).GetComponent<OpenLink>().PressButton);
 		options.creditsPanel = Obj("Credits", panel).transform;
 		Label("CreditsText", options.creditsPanel, "Made by a small team of developers.");
-		options.buttonPanel = Panel<UIAnimationPanel>("OptionButtons", panel, false);
+		options.buttonPanel = Panel<UIAnimationPanel>("OptionButtons", panel, false, false);
 		Btn("CreditsButton", panel, options.ChangeCredits);
 		options.cutsceneText = Label("CutsceneText", Btn("CutsceneButton", panel, options.ChangeCutsceneOn).transform);
 		options.swipesText = Label("SwipesText", Btn("SwipesButton", panel, options.ChangeSwipesOn).transform);
@@ -923,7 +927,7 @@ public class MainScene
 			row.scoreText = Label("Row" + (i + 1) + "Score", row.transform);
 			row.rankUpText = Label("Row" + (i + 1) + "Rank", row.transform);
 			row.arrows = Obj("Row" + (i + 1) + "Arrows", row.transform);
-			row.animationPanel = Panel<UIAnimationPanel>("Row" + (i + 1) + "Pulse", row.transform, false);
+			row.animationPanel = Panel<UIAnimationPanel>("Row" + (i + 1) + "Pulse", row.transform, false, false);
 			row.rewardPackPanel = Add<RewardPackPanel>("Row" + (i + 1) + "Rewards", row.transform);
 			RewardPanel reward = Panel<RewardPanel>("Row" + (i + 1) + "Reward", row.rewardPackPanel.transform, false);
 			reward.entityRewardAmount = Label("Row" + (i + 1) + "RewardAmount", reward.transform);

@@ -78,6 +78,7 @@ public static class Scenes
 				Show();
 				break;
 			case "":
+			case "#":
 				break;
 			default:
 				Host.Log("Commands: click NAME, key Escape, wait S, show");
