@@ -94,6 +94,9 @@ public class JobTests
 
 		play.Do("click Multiplier");
 		Assert.Equal("x5", play.Text("MultiplierTimes"));
+		play.Gold = 1000;
+		play.Do("click VillagerButton");
+		Assert.Equal(5, play.Building<GoldGenBuilding>(EntityID.BuildingCottage).GetVillager().GetVillagerLevel());
 	}
 
 	[Fact]
@@ -314,11 +317,12 @@ public class JobTests
 		Play play = new Play();
 		ResearchEntity perk = (ResearchEntity)play.Building<PerkBuilding>(EntityID.BuildingPerk).researchHolder.research[0];
 		play.Building<PrisonBuilding>(EntityID.BuildingPrison).researchHolder.research[0].PurchasedEntity(0);
+		play.Game.researchManager.itemHolder.research[2].PurchasedEntity(0);
 		perk.PurchasedEntity(0);
 
-		Assert.Equal(0.25 + 0.1 + 0.5, play.Game.researchManager.GetBonusAmount(BonusID.BonusGold), 6);
+		Assert.Equal(0.25 + 0.1 + 0.05 + 0.5, play.Game.researchManager.GetBonusAmount(BonusID.BonusGold), 6);
 		play.Game.Flee();
-		Assert.Equal(0.25, play.Game.researchManager.GetBonusAmount(BonusID.BonusGold), 6);
+		Assert.Equal(0.25 + 0.05, play.Game.researchManager.GetBonusAmount(BonusID.BonusGold), 6);
 	}
 
 	[Fact]
