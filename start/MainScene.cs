@@ -187,6 +187,23 @@ public class MainScene
 		return panel;
 	}
 
+	/// <summary>
+	/// Panels named name1, name2, ...; each one's button passes its index to press.
+	/// </summary>
+	UIPanel[] NumberedPanels(string name, Transform parent, int count, UnityAction<int> press)
+	{
+		UIPanel[] panels = new UIPanel[count];
+
+		for (int i = 0; i < count; i++)
+		{
+			int number = i;
+			panels[i] = Panel<UIPanel>(name + (i + 1), parent, false);
+			AddButton<GameButton>(panels[i].gameObject);
+			panels[i].GetComponent<Button>().onClick.AddListener(() => press(number));
+		}
+		return panels;
+	}
+
 	UIScrollHolder ScrollHolder(string name, Transform parent, UIPanel template)
 	{
 		UIScrollHolder scrollHolder = Add<UIScrollHolder>(name, parent);
@@ -673,15 +690,7 @@ public class MainScene
 
 		ChoiceUI choice = uiManager.choiceUI = Screen<ChoiceUI>("ChoiceScreen", false);
 		choice.choiceName = Label("ChoiceTitle", choice.mainPanel);
-		choice.choicePanels = new UIPanel[2];
-
-		for (int i = 0; i < 2; i++)
-		{
-			int number = i;
-			choice.choicePanels[i] = Panel<UIPanel>("Choice" + (i + 1), choice.mainPanel, false);
-			AddButton<GameButton>(choice.choicePanels[i].gameObject);
-			choice.choicePanels[i].GetComponent<Button>().onClick.AddListener(() => choice.PressChoice(number));
-		}
+		choice.choicePanels = NumberedPanels("Choice", choice.mainPanel, 2, choice.PressChoice);
 		BackBtn(choice.mainPanel);
 
 		FastTravelUI fastTravel = uiManager.fastTravelUI = Screen<FastTravelUI>("FastTravelScreen", false);
@@ -773,16 +782,11 @@ public class MainScene
 	void BuildCourtScreens()
 	{
 		EntourageUI court = uiManager.entourageUI = Screen<EntourageUI>("CourtScreen", true);
-		Entourage[] characters = entourageManager.allEntourage;
-		court.characterPanels = new UIPanel[characters.Length];
+		court.characterPanels = NumberedPanels("Character", court.mainPanel, entourageManager.allEntourage.Length, court.PressCharacter);
 
-		for (int i = 0; i < characters.Length; i++)
+		for (int i = 0; i < court.characterPanels.Length; i++)
 		{
-			int number = i;
-			court.characterPanels[i] = Panel<UIPanel>("Character" + (i + 1), court.mainPanel, false);
-			court.characterPanels[i].activeEntity = characters[i];
-			AddButton<GameButton>(court.characterPanels[i].gameObject);
-			court.characterPanels[i].GetComponent<Button>().onClick.AddListener(() => court.PressCharacter(number));
+			court.characterPanels[i].activeEntity = entourageManager.allEntourage[i];
 		}
 		BackBtn(court.mainPanel);
 
@@ -791,15 +795,7 @@ public class MainScene
 		character.entourageDesc = Label("CharacterDesc", character.mainPanel);
 		character.entourageBonus = Label("CharacterBonus", character.mainPanel);
 		character.entourageIcon = Picture("CharacterIcon", character.mainPanel);
-		character.skinPanels = new UIPanel[4];
-
-		for (int i = 0; i < 4; i++)
-		{
-			int number = i;
-			character.skinPanels[i] = Panel<UIPanel>("Skin" + (i + 1), character.mainPanel, false);
-			AddButton<GameButton>(character.skinPanels[i].gameObject);
-			character.skinPanels[i].GetComponent<Button>().onClick.AddListener(() => character.PressSkin(number));
-		}
+		character.skinPanels = NumberedPanels("Skin", character.mainPanel, 4, character.PressSkin);
 		BackBtn(character.mainPanel);
 
 		QuestUI quest = uiManager.questUI = Screen<QuestUI>("PledgeScreen", false);
