@@ -34,7 +34,7 @@ public static class Scenes
 		Host.LoadScene("Loading");
 		string shown = null;
 
-		while (Host.ActiveScene == "Loading" && !Host.QuitRequested)
+		for (int frame = 0; Host.ActiveScene == "Loading" && frame < 200 && !Host.QuitRequested; frame++)
 		{
 			if (loadingText.text != shown)
 			{

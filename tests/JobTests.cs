@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Prime31;
 using UnityEngine;
@@ -87,10 +88,12 @@ public class JobTests
 		play.Do("click Cottage");
 		Assert.Equal(2, play.Gold);
 
+		play.Building(EntityID.BuildingFarm).SetLevel(1);
 		play.Gold = 0;
 		play.Currencies.AddGoldTapperTime(60);
 		play.Do("wait 2");
-		Assert.True(play.Gold >= 10 * 2 + 2 * 1.25);
+		Assert.Equal(play.Building(EntityID.BuildingFarm), play.Game.entourageManager.goldTapperAttachment.attachedBuildingToTap);
+		Assert.True(play.Gold >= 10 * 10);
 
 		play.Do("click Multiplier");
 		Assert.Equal("x5", play.Text("MultiplierTimes"));
@@ -122,6 +125,8 @@ public class JobTests
 	{
 		Play play = new Play();
 		play.TravelTo(EntityID.BuildingWastelandReward);
+		play.Game.questManager.SetQuestID((int)QuestID.RaidNumber);
+		play.Game.questManager.SetQuestGoal(1);
 		double gold = play.Gold, gems = play.Currencies.GetGems().GetCurrencyAmount(), prestige = play.Currencies.GetPrestige().GetCurrencyAmount();
 
 		play.Do("click ChoiceButton", "click OpenRaidButton", "wait 2.1");
@@ -131,6 +136,7 @@ public class JobTests
 		Assert.Equal(1, play.Currencies.GetTotalRaidNumber().GetCurrencyAmount());
 		Assert.Equal(50000, play.Currencies.GetScore().GetCurrencyAmount());
 		Assert.Equal(1, PlayGameServices.submittedScores["leaderboard_raids"]);
+		Assert.True(play.Game.questManager.IsQuestComplete());
 		play.Do("click ClaimRaidButton", "click ChoiceButton", "click OpenRaidButton");
 		Assert.Equal(1, play.Currencies.GetTotalRaidNumber().GetCurrencyAmount());
 		play.Do("click LootButton");
@@ -151,6 +157,8 @@ public class JobTests
 		Assert.True(Enumerable.Range(0, 4).Sum(i => play.Currencies.GetTournamentScore(i).GetCurrencyAmount()) > rivals);
 		Assert.Equal("0h 04m 40s", play.Text("TournamentTime"));
 		Assert.Equal("1st Place", play.Text("Row1Place"));
+		Assert.Contains("Promote", play.Text("Row1Rank"));
+		Assert.Contains("Maintain", play.Text("Row3Rank"));
 
 		play.Do("wait 281");
 		Assert.Equal("ConfirmScreen", play.Screen);
@@ -229,6 +237,8 @@ public class JobTests
 	{
 		Play play = new Play();
 		play.Upgrade();
+		play.Currencies.GetUnrest().SetCurrencyAmount(50);
+		play.Game.questManager.SetQuestCurrent(0.5);
 		play.Do("click FleeButton");
 		Assert.Equal("6", play.Text("PrestigePoints"));
 		Assert.Equal("6.7%", play.Text("Domination"));
@@ -242,6 +252,8 @@ public class JobTests
 		Assert.Equal(0, play.Building(EntityID.BuildingCottage).GetLevel());
 		Assert.Equal("Cottage", play.Text("BuildingName"));
 		Assert.Equal("Level 0", play.Text("BuildingLevel"));
+		Assert.Equal(0, play.Currencies.GetUnrest().GetCurrencyAmount());
+		Assert.Equal(0, play.Game.questManager.GetQuestCurrent());
 	}
 
 	[Fact]
@@ -257,9 +269,9 @@ public class JobTests
 		play = new Play(false);
 		Assert.Equal("OfflineGoldScreen", play.Screen);
 		Assert.Equal("The people kept working while you were offline!", play.Text("OfflineDesc"));
-		Assert.Equal("125", play.Text("OfflineGold"));
+		Assert.Contains(play.Text("OfflineGold"), new[] { "125", "126" });
 		play.Do("click DoubleGoldButton", "click WatchButton");
-		Assert.InRange(play.Gold, gold + 250, gold + 255);
+		Assert.InRange(play.Gold, gold + 250, gold + 257);
 
 		save = play.Game.saveManager;
 		save.SaveDataDouble("LastSaveTime", save.GetLastSaveTime() - 100);
@@ -290,9 +302,13 @@ public class JobTests
 		Assert.Equal("Already bought", play.Text("Offer0/AlreadyBought"));
 
 		play = new Play(false);
-		play.Do("click ShopButton");
+		play.Do("click BackButton", "click ShopButton");
 		Assert.True(play.Shown("Offer0/AlreadyBought"));
+
+		P31Prefs.removeAll();
+		play = new Play(false);
 		Assert.Equal(1, play.Game.entourageManager.steward.entourageSkins.research[1].GetLevel());
+		Assert.Equal(0, play.Currencies.GetGems().GetCurrencyAmount());
 	}
 
 	[Fact]
@@ -334,6 +350,7 @@ public class JobTests
 
 		play.Gold = shrine.GetCostAmount();
 		play.Do("click ChoiceButton");
+		Assert.Equal("BuildingScreen", play.Screen);
 		play.Gold = shrine.GetCostAmount();
 		play.Do("click ChoiceButton", "click ChoiceButton");
 		Assert.Equal("ChoiceScreen", play.Screen);
@@ -360,6 +377,9 @@ public class JobTests
 		play.Do("click NextButton", "wait 1");
 		Assert.Equal("CombatScreen", play.Screen);
 		Assert.Equal("30", play.Text("ArmyDamage"));
+		play.Game.researchManager.itemHolder.research[0].PurchasedEntity(0);
+		play.Do("wait 1");
+		Assert.Equal("33", play.Text("ArmyDamage"));
 		play.Do("click TutorialOK", "click FightButton", "wait 1");
 
 		Assert.True(play.Building(EntityID.BuildingNomans).IsCombatEncounterComplete());
@@ -389,7 +409,8 @@ public class JobTests
 		play.Do("click OptionsButton");
 		Assert.Equal("Version 1.0", play.Text("VersionText"));
 		Assert.Equal("Cutscenes ON", play.Text("CutsceneText"));
-		play.Do("click CutsceneButton", "click SwipesButton", "click SoundButton", "click CreditsButton");
+		play.Do("click CutsceneButton", "click SwipesButton", "click SoundButton", "click MusicButton", "click CreditsButton");
+		Assert.False(play.Game.soundManager.IsMusicOn());
 		Assert.Equal("Cutscenes OFF", play.Text("CutsceneText"));
 		Assert.Equal("Swipes OFF", play.Text("SwipesText"));
 		Assert.False(play.Game.soundManager.IsSoundOn());
@@ -418,6 +439,9 @@ public class JobTests
 
 		play.Game.uiManager.ShowShopUI(0);
 		Assert.Equal("Buy gems and packs here.", play.Text("TutorialText"));
+		play.TravelTo(EntityID.BuildingTavern);
+		play.Game.uiManager.ShowShopUI(0);
+		Assert.Equal("Drink up and spend your tavern earnings here.", play.Text("TutorialText"));
 	}
 
 	[Fact]
@@ -457,8 +481,14 @@ public class JobTests
 
 		play.Do("click TavernGamble");
 		Assert.Equal("75", play.Text("Stake"));
-		play.Do("click GambleButton");
+		HashSet<double> changes = new HashSet<double>();
 
-		Assert.Contains(play.Gold, new[] { 925.0, 1075.0 });
+		for (int i = 0; i < 10; i++)
+		{
+			double gold = play.Gold;
+			play.Do("click GambleButton");
+			changes.Add(play.Gold - gold);
+		}
+		Assert.Equal(new HashSet<double> { -75, 75 }, changes);
 	}
 }

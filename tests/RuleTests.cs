@@ -34,6 +34,21 @@ public class RuleTests
 		double maxUnrest = play.Game.GetMaxUnrest();
 		quests.ClaimQuestReward();
 		Assert.Equal(maxUnrest, play.Game.GetMaxUnrest());
+
+		play.Upgrade();
+		quests.SetEntityTargetID((int)EntityID.BuildingCottage);
+		play.Gold = 10;
+		play.Do("click VillagerButton");
+		Assert.Equal(2, quests.GetQuestCurrent());
+
+		quests.SetQuestID((int)QuestID.ReachBuilding);
+		quests.SetEntityTargetID((int)EntityID.BuildingFarm);
+		quests.SetQuestGoal(1);
+		quests.SetQuestCurrent(0);
+		play.Game.conversationManager.ToggleCutscenes();
+		play.TravelTo(EntityID.BuildingFarm);
+		play.Upgrade();
+		Assert.True(quests.IsQuestComplete());
 	}
 
 	[Fact]
@@ -62,10 +77,11 @@ public class RuleTests
 
 		tournaments.StartNewTournament();
 		Assert.Equal("Silver Tournament", play.Text("TournamentName"));
+		play.Currencies.GetTournamentScore(4).SetCurrencyAmount(300);
 		play.Currencies.GetTournamentTime().SetCurrencyAmount(0);
 		tournaments.CompleteTournament();
 		Assert.Equal((int)TournamentID.Bronze, tournaments.GetNextTournamentNumber());
-		Assert.Equal(50 + 10, play.Currencies.GetGems().GetCurrencyAmount());
+		Assert.Equal(50 + 20, play.Currencies.GetGems().GetCurrencyAmount());
 	}
 
 	[Fact]
@@ -142,6 +158,7 @@ public class RuleTests
 		{
 			play.Game.Flee();
 			rolls.Add(shrine.GetPerkID(1));
+			Assert.Equal(2, shrine.perks.Length);
 		}
 
 		Assert.False(sneak.IsUnlocked());
