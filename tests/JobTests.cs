@@ -181,7 +181,8 @@ public class JobTests
 		play.Do("click Skin2");
 		Assert.Equal(0, play.Currencies.GetGems().GetCurrencyAmount());
 		Assert.Equal((int)EntityID.SkinKingGem, play.Game.entourageManager.king.GetActiveSkinID());
-		play.Do("click CharacterScreen", "click CourtButton", "click Character1");
+		Assert.Equal("CourtScreen", play.Screen);
+		play.Do("click Character1");
 		Assert.Equal("+50% Gold", play.Text("CharacterBonus"));
 		play.Do("click Skin1");
 		Assert.Equal((int)EntityID.SkinKing, play.Game.entourageManager.king.GetActiveSkinID());
