@@ -543,7 +543,7 @@ public class MainScene
 		for (int i = 0; i < 5; i++)
 		{
 			RewardPack pack = Add<RewardPack>("Place" + (i + 1) + "Pack", tournament.transform);
-			pack.rewards = new RewardEntity[] { Reward<RewardEntity>(gems[i] + " Gems", EntityID.TournamentReward1 + firstReward + i, pack.transform, ResourceID.Gems, gems[i] * (int)tournamentID) };
+			pack.rewards = new RewardEntity[] { Reward<RewardEntity>(gems[i] * (int)tournamentID + " Gems", EntityID.TournamentReward1 + firstReward + i, pack.transform, ResourceID.Gems, gems[i] * (int)tournamentID) };
 			tournament.rewardPacks[i] = pack;
 		}
 		return tournament;
@@ -675,6 +675,7 @@ public class MainScene
 		building.multiplLevelPanel.levelTimesText = Label("MultiplierTimes", building.multiplLevelPanel.transform);
 		building.linkedEntityHolder = ScrollHolder("LinkedEntities", panel, Panel<BuildingPanel>("Linked", templates));
 		building.nextBuildingButton = Btn("NextButton", panel, building.PressNextBuilding).transform;
+		building.HideAllPanels();
 
 		BuildingInfoUI info = uiManager.buildingInfoUI = Screen<BuildingInfoUI>("BuildingInfoScreen", false);
 		info.buildingName = Label("InfoName", info.mainPanel);

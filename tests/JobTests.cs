@@ -17,6 +17,7 @@ public class JobTests
 		Assert.Equal(new[] { "Loading 10%", "Loading 30%", "Loading 40%", "Loading 60%" }, play.log.Where(line => line.StartsWith("Loading")));
 		Assert.Equal("BuildingScreen", play.Screen);
 		Assert.Equal("Cottage", play.Text("BuildingName"));
+		Assert.Equal("0", play.Text("Gold"));
 		Entourage king = play.Game.entourageManager.king;
 		Assert.True(king.holder.gameObject.activeSelf);
 		Assert.Equal(new Vector2(0, -3), king.targetDestination);
@@ -129,7 +130,10 @@ public class JobTests
 		play.Game.questManager.SetQuestGoal(1);
 		double gold = play.Gold, gems = play.Currencies.GetGems().GetCurrencyAmount(), prestige = play.Currencies.GetPrestige().GetCurrencyAmount();
 
-		play.Do("click ChoiceButton", "click OpenRaidButton", "wait 2.1");
+		play.Do("click ChoiceButton", "click OpenRaidButton", "wait 1.2");
+		Assert.False(play.Shown("OpenRaidButton"));
+		play.Do("wait 2");
+		Assert.True(play.Shown("ClaimRaidButton"));
 
 		Assert.Equal(1, (play.Gold > gold ? 1 : 0) + (play.Currencies.GetGems().GetCurrencyAmount() > gems ? 1 : 0) + (play.Currencies.GetPrestige().GetCurrencyAmount() > prestige ? 1 : 0));
 		Assert.Equal(1, play.Currencies.GetOrcRank().GetCurrencyAmount());
@@ -203,7 +207,9 @@ public class JobTests
 		TapMaster tapMaster = play.Game.entourageManager.tapMaster;
 		play.TravelTo(EntityID.BuildingWeavers);
 		play.Upgrade();
-		play.Do("click NextButton", "wait 1");
+		play.Do("click NextButton");
+		Assert.False(tapMaster.holder.gameObject.activeSelf);
+		play.Do("wait 10");
 		Assert.True(tapMaster.holder.gameObject.activeSelf);
 		Assert.Equal("Smoke", tapMaster.tapMasterSmoke.lastTrigger);
 	}
@@ -212,10 +218,12 @@ public class JobTests
 	public void Revolution_FollowsMaxUnrestAndAnOptionEndsIt()
 	{
 		Play play = new Play();
-		play.Upgrade();
 		play.Currencies.GetUnrest().SetCurrencyAmount(play.Game.GetMaxUnrest() - 1);
 
 		play.Do("wait 1.1");
+		Assert.Equal("Revolution!", play.Text("ConfirmName"));
+		play.Do("click NoButton");
+		play = new Play(false);
 		Assert.Equal("Revolution!", play.Text("ConfirmName"));
 		play.Do("click YesButton");
 		Assert.Equal("RevolutionScreen", play.Screen);
@@ -223,6 +231,7 @@ public class JobTests
 		Assert.Equal("Suppress", play.Text("RevolutionOption0/RevolutionOptionName"));
 		Assert.Equal("Bribe the Crowd", play.Text("RevolutionOption1/RevolutionOptionName"));
 		Assert.False(play.Shown("RevolutionOption2"));
+		play.Building(EntityID.BuildingCottage).SetLevel(1);
 		double gold = play.Gold;
 		play.Do("wait 3");
 		Assert.Equal(gold, play.Gold);
@@ -326,6 +335,12 @@ public class JobTests
 		play.Do("click BackButton");
 		Assert.Equal("ItemScreen", play.Screen);
 		Assert.Equal("6.7%", play.Text("ItemProgress"));
+		foreach (ResearchEntity item in play.Game.researchManager.itemHolder.research)
+		{
+			item.SetLevel(item.GetMaxLevel());
+		}
+		play.Do("click ChestButton", "click OpenChestButton");
+		Assert.Equal(5, play.Currencies.GetGems().GetCurrencyAmount());
 	}
 
 	[Fact]
@@ -381,6 +396,9 @@ public class JobTests
 		play.Game.researchManager.itemHolder.research[0].PurchasedEntity(0);
 		play.Do("wait 1");
 		Assert.Equal("33", play.Text("ArmyDamage"));
+		play = new Play(false);
+		play.Do("wait 1");
+		Assert.Equal("CombatScreen", play.Screen);
 		play.Do("click TutorialOK", "click FightButton", "wait 1");
 
 		Assert.True(play.Building(EntityID.BuildingNomans).IsCombatEncounterComplete());
@@ -461,7 +479,7 @@ public class JobTests
 	public void Cutscenes_PlayOnceOnArrival()
 	{
 		Play play = new Play();
-		play.Do("click NextButton", "wait 0.1");
+		play.Do("click NextButton", "wait 0.1", "key Escape");
 		Assert.Equal("CutsceneScreen", play.Screen);
 		Assert.Equal("Steward", play.Text("Speaker"));
 		Assert.Equal(new Vector2(28, -3), play.Game.entourageManager.steward.targetDestination);

@@ -77,6 +77,7 @@ public class RuleTests
 
 		tournaments.StartNewTournament();
 		Assert.Equal("Silver Tournament", play.Text("TournamentName"));
+		Assert.Equal("100 Gems", play.Text("Row1RewardName"));
 		play.Currencies.GetTournamentScore(4).SetCurrencyAmount(300);
 		play.Currencies.GetTournamentTime().SetCurrencyAmount(0);
 		tournaments.CompleteTournament();

@@ -22,6 +22,11 @@ public class CutsceneUI : UIClass
         lineText.text = GetConversationManager().GetCurrentLine();
     }
 
+    public override bool DoesBackButtonClosePanel()
+    {
+        return false;
+    }
+
     public void PressNext()
     {
         GetConversationManager().ProgressConversation();

@@ -326,6 +326,12 @@ public class Entourage : GameEntity
 		}
 		this.moving = false;
 		this.FaceNormalPositions();
+		// The tap master, hidden while the court moves, shows again once the king has arrived.
+		if (this.GetEntityID() == EntityID.KingEntourage)
+		{
+			TapMaster tapMaster = this.GetEntourageManager().GetTapMaster();
+			tapMaster.ShowTapMaster(tapMaster.IsUnlocked());
+		}
 		this.OnStop();
 	}
 

@@ -303,7 +303,7 @@ public class EntourageManager : Manager
 
 	public void MoveTapMaster()
 	{
-		this.tapMaster.ShowTapMaster(this.tapMaster.IsUnlocked());
+		this.tapMaster.ShowTapMaster(false);
 		this.tapMaster.MoveEntourage(this.GetActiveBuilding().transform.position, new Vector2(3f, -1f), true, this.GetActiveBuilding().GetEntityID());
 	}
 

@@ -55,6 +55,10 @@ public class GameManager : Manager
 		{
 			entourageManager.EnterRevolution();
 		}
+		else if (currencyManager.GetUnrest().GetCurrencyAmount() >= GetMaxUnrest())
+		{
+			uiManager.SetRevolution();
+		}
 
 		for (int i = 0; i < managers.Length; i++)
 		{
@@ -68,6 +72,7 @@ public class GameManager : Manager
 			managers[i].CheckForAchievements();
 		}
 
+		uiManager.UpdateCurrency();
 		saveManager.ManualSave();
 		StartCoroutine(SecondIEnumerator());
 	}
@@ -93,7 +98,6 @@ public class GameManager : Manager
 		IncreaseUnrest();
 
 		uiManager.UpdateCurrency();
-		uiManager.UpdatePanels();
 		saveManager.ManualSave();
 	}
 

@@ -18,7 +18,15 @@ public class RewardChest : RewardEntity
 		return lastItem;
 	}
 
-	public override void PurchasedEntity(double amount)
+	/// <summary>
+	/// The chest can't be opened once every item is at its max level.
+	/// </summary>
+	public override bool IsEntityMaxLevel()
+	{
+		return GetItemsBelowMaxLevel().Count == 0;
+	}
+
+	List<ItemEntity> GetItemsBelowMaxLevel()
 	{
 		List<ItemEntity> items = new List<ItemEntity>();
 		ResearchEntity[] research = GetResearchManager().itemHolder.research;
@@ -30,6 +38,13 @@ public class RewardChest : RewardEntity
 				items.Add((ItemEntity)research[i]);
 			}
 		}
+
+		return items;
+	}
+
+	public override void PurchasedEntity(double amount)
+	{
+		List<ItemEntity> items = GetItemsBelowMaxLevel();
 
 		if (items.Count > 0)
 		{
