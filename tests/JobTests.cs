@@ -212,6 +212,8 @@ public class JobTests
 		play.Do("wait 10");
 		Assert.True(tapMaster.holder.gameObject.activeSelf);
 		Assert.Equal("Smoke", tapMaster.tapMasterSmoke.lastTrigger);
+		play.TravelTo(play.Game.buildingManager.GetActiveBuilding().GetEntityID());
+		Assert.True(tapMaster.holder.gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -305,6 +305,11 @@ public class EntourageManager : Manager
 	{
 		this.tapMaster.ShowTapMaster(false);
 		this.tapMaster.MoveEntourage(this.GetActiveBuilding().transform.position, new Vector2(3f, -1f), true, this.GetActiveBuilding().GetEntityID());
+		// A king already standing at its place never arrives again, so the tap master shows right away.
+		if (!this.king.moving)
+		{
+			this.tapMaster.ShowTapMaster(this.tapMaster.IsUnlocked());
+		}
 	}
 
 	public void MoveEnemyOfTheState()
