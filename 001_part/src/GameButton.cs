@@ -67,7 +67,7 @@ public class GameButton : GameClass
 
     public Sprite GetPressedState()
     {
-        if(storedPressedState == null)
+        if(pressedState == null)
         {
             return GetUIManager().GetButtonManager().GetButtonSprite(storedUnpressedState);
         }
