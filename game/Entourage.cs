@@ -76,7 +76,7 @@ public class Entourage : GameEntity
 	public int GetNumberOfSpecialSkins(SpecialType newSpecialType)
 	{
 		ResearchEntity[] research = this.entourageSkins.research;
-		int num = 0;
+		int numberOfSkins = 0;
 		if (research.Length > 0)
 		{
 			for (int i = 0; i < research.Length; i++)
@@ -84,11 +84,11 @@ public class Entourage : GameEntity
 				EntourageSkin entourageSkin = (EntourageSkin)research[i];
 				if (entourageSkin.IsSpecialTypeAndUnlocked(newSpecialType))
 				{
-					num++;
+					numberOfSkins++;
 				}
 			}
 		}
-		return num;
+		return numberOfSkins;
 	}
 
 	public void Initialize()

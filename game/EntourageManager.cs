@@ -25,12 +25,12 @@ public class EntourageManager : Manager
 
 	public int GetNumberOfSpecialSkins(SpecialType specialType)
 	{
-		int num = 0;
+		int numberOfSkins = 0;
 		for (int i = 0; i < this.allEntourage.Length; i++)
 		{
-			num += this.allEntourage[i].GetNumberOfSpecialSkins(specialType);
+			numberOfSkins += this.allEntourage[i].GetNumberOfSpecialSkins(specialType);
 		}
-		return num;
+		return numberOfSkins;
 	}
 
 	public Enemy FindEnemyByShowID(EnemyToShow showEnemy)

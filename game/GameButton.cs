@@ -34,10 +34,10 @@ public class GameButton : GameClass
             entry.callback.AddListener((eventData) => { OnPressButton(); });
             trigger.triggers.Add(entry);
 
-            EventTrigger.Entry entry22 = new EventTrigger.Entry();
-            entry22.eventID = EventTriggerType.PointerUp;
-            entry22.callback.AddListener((eventData) => { OnPressUp(); });
-            trigger.triggers.Add(entry22);
+            EventTrigger.Entry pointerUpEntry = new EventTrigger.Entry();
+            pointerUpEntry.eventID = EventTriggerType.PointerUp;
+            pointerUpEntry.callback.AddListener((eventData) => { OnPressUp(); });
+            trigger.triggers.Add(pointerUpEntry);
 
             unpressedState = mainButton.image.sprite;
             storedUnpressedState = unpressedState;

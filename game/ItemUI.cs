@@ -74,13 +74,13 @@ public class ItemUI : UIClass
         
         for(int i = 0; i < sortedItems.Count; i++)
         {
-            ItemPanel tempShop = Instantiate(template);
-            tempShop.transform.SetParent(holder);
-            RectTransform tempRect = tempShop.GetRectTransform();
+            ItemPanel itemButton = Instantiate(template);
+            itemButton.transform.SetParent(holder);
+            RectTransform tempRect = itemButton.GetRectTransform();
             tempRect.anchoredPosition = new Vector2(xOffset + (i / 3) * xModification, yOffset + (i % 3) * yModification );
             tempRect.localScale = new Vector2(1, 1);
 
-            itemButtons.Add(tempShop);
+            itemButtons.Add(itemButton);
         }
         
         UpdateButtons();

@@ -16,10 +16,9 @@ public class OfflineGoldUI : UIClass
 
     public override void UpdatePanel()
     {
-        bool tempBool = true;
         offlineGold.text = ConvertNumberToNiceNumber(GetCurrencyManager().GetOfflineGoldAmount());
 
-        if(InRevolution() == tempBool & GetCurrencyManager().GetOfflineGoldAmount() == 0)
+        if(InRevolution() & GetCurrencyManager().GetOfflineGoldAmount() == 0)
         {
             desc.text = "The people won't work during a revolution!";
         }

@@ -91,25 +91,25 @@ public class TournamentEntity : GameEntity {
       public void SetInitialScores () 
       {
          // intialize two lists, one empty to be added to, and one preppopulaed
-         List<double> iScores = new List<double>();
+         List<double> initialScoreList = new List<double>();
          List<double> randomisedScores = new List<double>();
          
          // populate the initial list
          for (int i = 0; i < initialScores.Length; i ++)
          {
-            iScores.Add(initialScores[i]);
+            initialScoreList.Add(initialScores[i]);
          }
          
          // move one random initial score to the randomised one
-         while (iScores.Count > 0)
+         while (initialScoreList.Count > 0)
          {
             // choose random
-            int randomIndex = Random.Range(0, iScores.Count);
-            double initialScore = iScores[randomIndex];
+            int randomIndex = Random.Range(0, initialScoreList.Count);
+            double initialScore = initialScoreList[randomIndex];
             // move value over
             randomisedScores.Add(initialScore);
             // remoe original value
-            iScores.RemoveAt(randomIndex);
+            initialScoreList.RemoveAt(randomIndex);
          }
          
          // set score values from randomised ones
@@ -134,31 +134,31 @@ public class TournamentEntity : GameEntity {
       public void SetIcons () 
       {
          // make two lists, one empty and one prepopulated with possibilties
-         List<int> iI = new List<int>();
-         List<int> honkestIcons = new List<int>();
+         List<int> initialIconList = new List<int>();
+         List<int> randomisedIcons = new List<int>();
          
          // populate the initial list
-         iI.Add(0);
-         iI.Add(1);
-         iI.Add(2);
-         iI.Add(3);
+         initialIconList.Add(0);
+         initialIconList.Add(1);
+         initialIconList.Add(2);
+         initialIconList.Add(3);
          
          // move one random initial icon to the randomised one
-         while (iI.Count > 0)
+         while (initialIconList.Count > 0)
          {
             // choose random
-            int randomIndex = Random.Range(0, iI.Count);
-            int initialIcon = iI[randomIndex];
+            int randomIndex = Random.Range(0, initialIconList.Count);
+            int initialIcon = initialIconList[randomIndex];
             // move value over
-            honkestIcons.Add(initialIcon);
+            randomisedIcons.Add(initialIcon);
             // remoe original value
-            iI.RemoveAt(randomIndex);
+            initialIconList.RemoveAt(randomIndex);
          }
          
          // set icon values from randomised ones
-         for (int i = 0; i < honkestIcons.Count; i ++)
+         for (int i = 0; i < randomisedIcons.Count; i ++)
          {
-            GetSaveManager().SaveData("TournamentIcon" + i, honkestIcons[i]);
+            GetSaveManager().SaveData("TournamentIcon" + i, randomisedIcons[i]);
          }
       }
 

@@ -225,12 +225,12 @@ public class TournamentManager : Manager {
       public List <int> GetTournamentPositions () 
       {
          List<double> scoreList = new List<double>();
-         List<int> iList = new List<int>();
+         List<int> participantList = new List<int>();
          List<int> newList = new List<int>();
          for (int i = 0; i < 5; i ++)
          {
             scoreList.Add(GetTournamentScore(i));
-            iList.Add(i);
+            participantList.Add(i);
          }
          
          
@@ -244,7 +244,7 @@ public class TournamentManager : Manager {
                if (tScore >= highestScore)
                {
                   highestScore = tScore;
-                  highestIndex = iList[j];
+                  highestIndex = participantList[j];
                }
             }
             newList.Add(highestIndex);
@@ -252,9 +252,9 @@ public class TournamentManager : Manager {
             
             // highestIndex is a participant number, not a list position, so it is mapped back to
             // its current position because earlier removals shift both lists.
-            int roundedIndex = iList.IndexOf(highestIndex);
-            scoreList.RemoveAt(roundedIndex);
-            iList.RemoveAt(roundedIndex);
+            int highestPosition = participantList.IndexOf(highestIndex);
+            scoreList.RemoveAt(highestPosition);
+            participantList.RemoveAt(highestPosition);
          }
          
          return newList;
