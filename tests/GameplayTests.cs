@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One short test a job of JOBS.md, played through the Main scene as the start program builds it.
+/// One short test for each part of the game, played through the Main scene as the start program builds it.
 /// </summary>
-public class JobTests
+public class GameplayTests
 {
 	[Fact]
 	public void Loading_ShowsTheStepsThenTheCottageWithItsCourtPledgeAndPerks()
